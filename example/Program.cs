@@ -119,7 +119,7 @@ public static class Program
 	}
 
 	// The map's camera script, MouseLockMap1 or MouseLockMap2; null in the menu.
-	public static dynamic Camera () => (Component)GameObject.Find("Main Camera")?.GetComponent<MouseLockMap1>() ?? GameObject.Find("Main Camera")?.GetComponent<MouseLockMap2>();
+	public static dynamic Camera () => GameObject.Find("Main Camera")?.components.Find(c => c is MouseLockMap1 or MouseLockMap2);
 
 	public static string StatusLine ()
 	{

@@ -106,7 +106,7 @@ namespace UnityEngine
 			drawn.Clear();
 			GUI.taken = false;
 			List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-			foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started).ToList())
+			foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
 			{
 				behaviour.started = true;
 				Call(behaviour, "Start");
