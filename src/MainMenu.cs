@@ -341,13 +341,20 @@ public class MainMenu : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Shows the large activity indicator for 5 seconds.
+	/// Shows the large activity indicator for 5 seconds, or until the menu is destroyed.
 	/// </summary>
 	public virtual IEnumerator showLoadingLevels ()
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
 		yield return new WaitForSeconds(5);
+		Handheld.StopActivityIndicator();
+	}
+	
+	
+	// Loading a map destroys the menu and its coroutine before the indicator is stopped there.
+	public virtual void OnDestroy ()
+	{
 		Handheld.StopActivityIndicator();
 	}
 }

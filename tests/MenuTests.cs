@@ -79,7 +79,7 @@ public class MenuTests
 		Game.Do(Rural, M24);
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentWeapon"));
 		Assert.Equal(1, Program.level);
-		Assert.Contains("Handheld.SetActivityIndicatorStyle Large\nHandheld.StartActivityIndicator\nApplication.LoadLevel 1\n", Game.output.ToString());
+		Assert.Contains("Handheld.SetActivityIndicatorStyle Large\nHandheld.StartActivityIndicator\nApplication.LoadLevel 1\nHandheld.StopActivityIndicator\n", Game.output.ToString());
 		Program.Begin();
 		Game.Do(Play, Rural, Semi);
 		Assert.Equal(500, PlayerPrefs.GetInt("TotalCash"));

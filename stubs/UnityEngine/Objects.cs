@@ -135,8 +135,10 @@ namespace UnityEngine
 			routines.Clear();
 		}
 
+		// OnDestroy on each behaviour, then the object and its components are destroyed.
 		static void Remove (GameObject obj)
 		{
+			obj.components.OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, "OnDestroy"));
 			obj.destroyed = true;
 			obj.components.ForEach(c => c.destroyed = true);
 			objects.Remove(obj);
