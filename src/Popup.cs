@@ -17,12 +17,12 @@ public class Popup : MonoBehaviour {
 		// frames from alpha 1. Destruction is scheduled for 5 seconds later.
 		if(Status.scorePopUpClone != null)
 		{
-			Vector3 _position1 = Status.scorePopUpClone.transform.position;
-			_position1.y += 0.02f;
-			Status.scorePopUpClone.transform.position = _position1;
-		Color _color1 = Status.scorePopUpClone.renderer.material.color;
-		_color1.a -= 0.005f;
-		Status.scorePopUpClone.renderer.material.color = _color1;
+			Vector3 position = Status.scorePopUpClone.transform.position;
+			position.y += 0.02f;
+			Status.scorePopUpClone.transform.position = position;
+			Color color = Status.scorePopUpClone.renderer.material.color;
+			color.a -= 0.005f;
+			Status.scorePopUpClone.renderer.material.color = color;
 			Destroy(Status.scorePopUpClone, 5);
 		}
 	}
