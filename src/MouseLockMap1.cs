@@ -109,9 +109,9 @@ public class MouseLockMap1 : MonoBehaviour {
 			// The gun is chosen by the CurrentWeapon saved in the menu. Its name must match the
 			// scene object.
 			if(PlayerPrefs.GetInt("CurrentWeapon") == 1)
-				gunZooming = (Gun)GameObject.Find("M24_Gun").GetComponent(typeof(Gun));
+				gunZooming = GameObject.Find("M24_Gun").GetComponent<Gun>();
 			if(PlayerPrefs.GetInt("CurrentWeapon") == 2)
-				gunZooming = (Gun)GameObject.Find("M24_Semi").GetComponent(typeof(Gun));
+				gunZooming = GameObject.Find("M24_Semi").GetComponent<Gun>();
 		}
 	
 	

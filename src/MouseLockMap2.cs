@@ -98,9 +98,9 @@ public class MouseLockMap2 : MonoBehaviour {
 			
 			// CurrentWeapon 1 or 2 picks the gun object by scene name.
 			if(PlayerPrefs.GetInt("CurrentWeapon") == 1)
-				gunZooming = (Gun)GameObject.Find("M24_Gun").GetComponent(typeof(Gun));
+				gunZooming = GameObject.Find("M24_Gun").GetComponent<Gun>();
 			if(PlayerPrefs.GetInt("CurrentWeapon") == 2)
-				gunZooming = (Gun)GameObject.Find("M24_Semi").GetComponent(typeof(Gun));
+				gunZooming = GameObject.Find("M24_Semi").GetComponent<Gun>();
 		}
 	
 	

@@ -46,8 +46,7 @@ namespace UnityEngine
 			return component;
 		}
 
-		public Component GetComponent (Type type) => components.Find(type.IsInstanceOfType);
-		public T GetComponent<T> () where T : Component => (T)GetComponent(typeof(T));
+		public T GetComponent<T> () where T : Component => (T)components.Find(c => c is T);
 		public Renderer renderer => GetComponent<Renderer>();
 
 		public static GameObject Find (string name) => Engine.objects.Find(o => o.name == name);
