@@ -322,7 +322,7 @@ public class MainMenu : MonoBehaviour {
 		if(!isQuit)
 		{
 			GUI.DrawTexture(new Rect(Screen.width * 0.825f, Screen.height * 0f, Screen.width * 0.075f, Screen.height * 0.1f), texCash);
-			GUI.Label(new Rect(Screen.width * 0.9f, Screen.height * 0.02f, Screen.width * 0.1f, Screen.height * 0.05f), string.Empty + PlayerPrefs.GetInt("TotalCash"), guiSkin.customStyles[2]);
+			GUI.Label(new Rect(Screen.width * 0.9f, Screen.height * 0.02f, Screen.width * 0.1f, Screen.height * 0.05f), PlayerPrefs.GetInt("TotalCash").ToString(), guiSkin.customStyles[2]);
 		}
 	}
 	
